@@ -1,0 +1,5 @@
+namespace AnalytiAll
+{
+    /// <summary> Represents a method that handles event that has no extra data.</summary>
+    public delegate void EmptyEventHandler();
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class InterstitialContainer_Close : MonoBehaviour
+{
+    /// <summary>
+    /// Hides the window, then shows the interstitial, in that order.
+    /// </summary>
+    void OnClick()
+    {
+        ShowInterstitialManager.Instance.HideWindow();
+
+		ShowInterstitialManager.Instance.ShowInterstitial();
+    }
+}

@@ -1,0 +1,36 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class LoaderManager : MonoBehaviour
+{
+    public GameObject loaderObj;
+
+    void Start()
+    {
+        StartCoroutine(Manager());
+    }
+
+    IEnumerator Manager()
+    {
+        int index = 1;
+        while(true)
+        {
+            index++;
+            if(index > 10)
+            {
+                index = 1;
+            }
+            yield return StartCoroutine (WaitForRealSeconds (0.1f));
+        }
+    }
+
+    IEnumerator WaitForRealSeconds (float delay)
+    {
+        float start = Time.realtimeSinceStartup;
+        while(Time.realtimeSinceStartup < start + delay)
+        {
+            yield return null;
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class PreviewState : MonoBehaviour {
+
+	
+	void Start () {
+        Init();	
+	}
+
+    void Init()
+    {
+        if (LevelSelector.Instance.IsFreeMode)
+        {
+            gameObject.SetActive(false);
+        }
+    }
+}
