@@ -5,7 +5,7 @@ public class InterstitialContainer_Close : MonoBehaviour
     /// <summary>
     /// Hides the window, then shows the interstitial, in that order.
     /// </summary>
-    void OnClick()
+    public void OnClick()
     {
         ShowInterstitialManager.Instance.HideWindow();
 
