@@ -100,7 +100,7 @@ public class TutorialMain : MonoBehaviour {
   public void Zoom(float value) {
     // Absolute values are summed, so zooming in and out both count toward 1000.
     distanceZoom += Mathf.Abs(value);
-    if (distanceZoom > 1000f) {
+    if (isInit4 && distanceZoom > 1000f) {
       End();
       endTutorial.Invoke();
     }
