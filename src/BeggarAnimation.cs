@@ -30,7 +30,7 @@ public class BeggarAnimation : MonoBehaviour
                 image.sprite = images[i];
                 yield return new WaitForSeconds(delay);
             }
-            for (int i = images.Length - 2; i > 1; i--)
+            for (int i = images.Length - 2; i > 0; i--)
             {
                 image.sprite = images[i];
                 yield return new WaitForSeconds(delay);
