@@ -47,7 +47,7 @@ public static class Commands
             case "mouse": Host.Mouse(new Vector2(F(1), F(2))); break;
             case "focus": Host.Focus(words[1] == "on"); break;
             case "cross": AMEvents.Ad.ClickCross(); break;
-            case "show": Show(); break;
+            case "show": Console.WriteLine(string.Join("\n", Grid() ?? new[] { "No grid" })); break;
             default:
                 var target = Find(words[0] == "click" ? rest : words.Length > 1 ? words[1] : "");
                 if (target == null) { Console.WriteLine("No object " + (words[0] == "click" ? rest : words.ElementAtOrDefault(1))); break; }
@@ -98,12 +98,10 @@ public static class Commands
         else target.GetComponent<Scrollbar>().value = value;
     }
 
-    // The paint grid, one letter a triangle: the first letter of its material.
-    static void Show()
+    // The paint grid, one letter a triangle: the first letter of its material; null without a grid.
+    public static string[] Grid()
     {
         var grid = Object.FindObjectOfType(typeof(GridGeneration)) as GridGeneration;
-        if (grid == null) { Console.WriteLine("No grid"); return; }
-        foreach (var row in grid.trianglesMatrix)
-            Console.WriteLine(string.Concat(row.Select(t => t.GetComponent<MeshRenderer>().sharedMaterial.name[0])));
+        return grid?.trianglesMatrix.Select(row => string.Concat(row.Select(t => t.GetComponent<MeshRenderer>().sharedMaterial.name[0]))).ToArray();
     }
 }
