@@ -31,8 +31,8 @@ public static class Scenes
         if (trianglePrefab != null) return;
         top = new Material("top"); left = new Material("left"); right = new Material("right"); clear = new Material("clear");
         mixer = new AudioMixer { name = "Mixer" };
-        musicGroup = new AudioMixerGroup { name = "Music", audioMixer = mixer };
-        soundGroup = new AudioMixerGroup { name = "Sound", audioMixer = mixer };
+        musicGroup = new AudioMixerGroup { name = "Music" };
+        soundGroup = new AudioMixerGroup { name = "Sound" };
         click = AudioClip.Create("click", 4410, 1, 44100, false);
         music = AudioClip.Create("music", 441000, 1, 44100, false);
         win = AudioClip.Create("win", 44100, 1, 44100, false);

@@ -23,15 +23,15 @@ namespace UnityEngine
         public float pitch { get; set; } = 1;
         public AudioMixerGroup outputAudioMixerGroup { get; set; }
         public bool isPlaying { get; private set; }
-        public bool isPaused { get; private set; }
+        bool paused;
 
         void Awake() { if (playOnAwake && clip != null) Play(); }
         void OnDisable() => Stop();
 
-        public void Play() { isPlaying = true; isPaused = false; }
-        public void Stop() { isPlaying = false; isPaused = false; }
-        public void Pause() { if (isPlaying) { isPlaying = false; isPaused = true; } }
-        public void UnPause() { if (isPaused) Play(); }
+        public void Play() { isPlaying = true; paused = false; }
+        public void Stop() { isPlaying = false; paused = false; }
+        public void Pause() { if (isPlaying) { isPlaying = false; paused = true; } }
+        public void UnPause() { if (paused) Play(); }
     }
 }
 
@@ -44,8 +44,5 @@ namespace UnityEngine.Audio
         public bool GetFloat(string name, out float value) => values.TryGetValue(name, out value);
     }
 
-    public class AudioMixerGroup : Object
-    {
-        public AudioMixer audioMixer { get; set; }
-    }
+    public class AudioMixerGroup : Object { }
 }

@@ -32,7 +32,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, Return, Escape, Space, M }
+    public enum KeyCode { Escape, M }
 
     public static class Input
     {
@@ -61,12 +61,12 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, OSXPlayer, Android, IPhonePlayer }
+    public enum RuntimePlatform { LinuxPlayer, Android }
 
     public enum SystemLanguage
     {
         Chinese, Danish, English, French, German, Italian, Japanese, Korean, Norwegian, Polish, Portuguese,
-        Russian, Spanish, Turkish, ChineseSimplified, ChineseTraditional, Unknown
+        Russian, Spanish, Turkish, ChineseSimplified, ChineseTraditional
     }
 
     public enum LogType { Error, Assert, Warning, Log, Exception }

@@ -14,8 +14,6 @@ namespace UnityEngine.Events
         internal List<Delegate> listeners = new List<Delegate>();
 
         protected void Add(Delegate call) => listeners.Add(call);
-        protected void Remove(Delegate call) => listeners.Remove(call);
-        public void RemoveAllListeners() => listeners.Clear();
         protected Delegate[] Calls => listeners.ToArray();
 
         internal UnityEventBase Clone()
@@ -30,7 +28,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) => Add(call);
-        public void RemoveListener(UnityAction call) => Remove(call);
         public void Invoke() { foreach (UnityAction call in Calls) call(); }
     }
 
@@ -38,7 +35,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) => Add(call);
-        public void RemoveListener(UnityAction<T0> call) => Remove(call);
         public void Invoke(T0 arg0) { foreach (UnityAction<T0> call in Calls) call(arg0); }
     }
 
@@ -46,7 +42,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0, T1> : UnityEventBase
     {
         public void AddListener(UnityAction<T0, T1> call) => Add(call);
-        public void RemoveListener(UnityAction<T0, T1> call) => Remove(call);
         public void Invoke(T0 arg0, T1 arg1) { foreach (UnityAction<T0, T1> call in Calls) call(arg0, arg1); }
     }
 }

@@ -52,8 +52,6 @@ namespace UnityEngine
             foreach (var t in types) AddComponent(t);
         }
 
-        public GameObject() : this("New Game Object") { }
-
         public Transform transform => (Transform)components[0];
         public GameObject gameObject => this;
         public bool activeSelf => active;
@@ -95,7 +93,6 @@ namespace UnityEngine
         public override string name { get => owner.name; set => owner.name = value; }
         internal virtual bool IsEnabled => true;
 
-        public Component GetComponent(Type type) => owner.GetComponent(type);
         public T GetComponent<T>() => owner.GetComponent<T>();
         public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>() => owner.GetComponentsInChildren<T>();
@@ -117,15 +114,12 @@ namespace UnityEngine
                 if (awoken && owner.activeInHierarchy) Engine.EnableChanged(this);
             }
         }
-
-        public bool isActiveAndEnabled => enabledFlag && owner.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopAllCoroutines() => Engine.StopCoroutines(this);
         public static void print(object message) => Debug.Log(message);
     }
 
@@ -167,22 +161,17 @@ namespace UnityEngine
         public Transform GetChild(int index) => children[index];
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
-        public void SetParent(Transform newParent) => SetParent(newParent, true);
-
         // Keeps the world position and scale, as Unity does by default.
-        public void SetParent(Transform newParent, bool worldPositionStays)
+        public void SetParent(Transform newParent)
         {
             Vector3 world = position, lossy = lossyScale;
             bool was = owner.activeInHierarchy;
             parentTransform?.children.Remove(this);
             parentTransform = newParent;
             newParent?.children.Add(this);
-            if (worldPositionStays)
-            {
-                Vector3 s = newParent is null ? Vector3.one : newParent.lossyScale;
-                localScale = new Vector3(lossy.x / s.x, lossy.y / s.y, lossy.z / s.z);
-                position = world;
-            }
+            Vector3 s = newParent is null ? Vector3.one : newParent.lossyScale;
+            localScale = new Vector3(lossy.x / s.x, lossy.y / s.y, lossy.z / s.z);
+            position = world;
             if (was != owner.activeInHierarchy) Engine.ActiveChanged(owner);
         }
 

@@ -72,17 +72,14 @@ namespace UnityEngine
         }
     }
 
-    public class Texture : Object
-    {
-        public int width { get; protected set; }
-        public int height { get; protected set; }
-    }
+    public class Texture : Object { }
 
     public class RenderTexture : Texture { }
 
     public class Texture2D : Texture
     {
-        Color[] pixels;
+        readonly int width, height;
+        readonly Color[] pixels;
 
         public Texture2D(int width, int height)
         {
