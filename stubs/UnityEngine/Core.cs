@@ -86,7 +86,8 @@ namespace UnityEngine
         public static void OpenURL(string url) => Console.WriteLine("OpenURL " + url);
         public static void Quit() => Engine.quit = true;
 
-        internal static void Raise(string condition, string stackTrace, LogType type) => logMessageReceived?.Invoke(condition, stackTrace, type);
+        internal static void Raise(string condition, string stackTrace, LogType type) =>
+            logMessageReceived?.Invoke(condition, stackTrace ?? Environment.StackTrace, type);
 
         internal static void Reset()
         {
@@ -128,7 +129,7 @@ namespace UnityEngine
         {
             string text = message is null ? "Null" : Convert.ToString(message, CultureInfo.InvariantCulture);
             Console.WriteLine(prefix + text);
-            Application.Raise(text, stackTrace ?? Environment.StackTrace, type);
+            Application.Raise(text, stackTrace, type);
         }
     }
 
