@@ -39,9 +39,10 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             c.owner = go;
             go.components.Add(c);
-            components.Add(c);
             InitFields(c);
-            if (silent > 0 || go.prefab) return c;
+            if (go.prefab) return c;
+            components.Add(c);
+            if (silent > 0) return c;
             if (awakeQueue != null) awakeQueue.Add(c);
             else if (go.activeInHierarchy) Wake(c);
             return c;
