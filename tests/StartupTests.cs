@@ -22,6 +22,8 @@ public class StartupTests
     {
         Play.Boot(() => Application.systemLanguage = SystemLanguage.Russian);
         Assert.Equal("RU", Words.GetLocalization());
+        Words.ReParse();
+        Assert.Equal("Привет", Words.GetWords("Hello"));
         Assert.True(StartParser.banner);
         Assert.False(StartParser.isTest);
         Assert.False(StartParser.isScreenshot);
