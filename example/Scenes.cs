@@ -341,9 +341,9 @@ public static class Scenes
         paint.borderButtons = colours.Select(b => b.transform.GetChild(0).gameObject).ToArray();
         for (int i = 1; i < colours.Length; i++) paint.borderButtons[i].SetActive(false);
 
-        var undo = Button("Undo", canvas, state.PrevState);
-        var redo = Button("Redo", canvas, state.NextState);
-        var clearButton = Button("Clear", canvas, gridClear.Clear);
+        var undo = Button("Undo", canvas, state.PrevState, current.Create);
+        var redo = Button("Redo", canvas, state.NextState, current.Create);
+        var clearButton = Button("Clear", canvas, gridClear.Clear, state.Clear, current.Create);
         Button("Save", canvas, save.Save, () => renderCamera.GetComponent<ScreenshotRenderer>().SaveScreenshot("figure.png"));
         var menu = Button("Menu", canvas, () => loading.LoadLevel("menu"));
         Button("Restart", canvas, loading.RelaodLevel);

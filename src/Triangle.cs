@@ -89,9 +89,9 @@ public class TriangleState : MonoBehaviour
 
 		isActiveSaveState = false;
 
-		// After an undo or redo, the indices advance before saving, so the new entry lands past
-		// the entry that was just applied.
-		if (stateAction != StateAction.None)
+		// After a redo the new entry lands past the redone one; after an undo it replaces the undone
+		// ones. An undo or redo on an empty history leaves -1, which starts the list at 0.
+		if (stateAction == StateAction.Next || nextIndex < 0)
 		{
 			nextIndex++;
 			prevIndex++;
@@ -100,11 +100,8 @@ public class TriangleState : MonoBehaviour
 		SaveState(newTriangleStateList, newTriangleItemList, nextIndex);
 		SaveState(oldTriangleStateList, oldTriangleItemList, prevIndex);
 
-		if (stateAction == StateAction.None)
-		{
-			nextIndex++;
-			prevIndex++;
-		}
+		nextIndex++;
+		prevIndex++;
 
 		stateAction = StateAction.None;
 	}

@@ -44,22 +44,26 @@ public class LevelTests
         Assert.Equal("tccccccccc", Play.Grid[0]);
         Play.Do("click Undo");
         Assert.Equal("cccccccccc", Play.Grid[0]);
+        Assert.Equal(0, Play.Find("FigureGrid").transform.childCount);
         Play.Do("click Redo");
         Assert.Equal("tccccccccc", Play.Grid[0]);
         Play.Do("click Redo");
         Assert.Equal("tllccccccc", Play.Grid[0]);
-        Play.Do("click Clear");
+        Play.Do("click Clear", "click Redo");
         Assert.All(Play.Grid, row => Assert.Equal("cccccccccc", row));
+        Assert.Equal(0, Play.Find("FigureGrid").transform.childCount);
     }
 
     [Fact]
-    public void UndoAfterANewStrokeTakesBackThatStroke()
+    public void AStrokeAfterAnUndoReplacesTheUndoneStrokes()
     {
         Play.Level("Train");
-        Play.Do(Play.Tap(0, 0), Play.Tap(0, 1), "click Undo", "click Right", Play.Tap(0, 2), "click Undo");
+        Play.Do(Play.Tap(0, 0), Play.Tap(0, 1), "click Undo", "click Right", Play.Tap(0, 2), Play.Tap(0, 3), "click Undo", "click Undo");
         Assert.Equal("tccccccccc", Play.Grid[0]);
-        Play.Do("click Redo");
-        Assert.Equal("tcrccccccc", Play.Grid[0]);
+        Play.Do("click Undo", "click Redo", "click Redo", "click Redo", "click Redo");
+        Assert.Equal("tcrrcccccc", Play.Grid[0]);
+        Play.Do("click Clear", "click Undo", "click Top", Play.Tap(0, 0), Play.Tap(0, 1), "click Undo", "click Undo");
+        Assert.Equal("cccccccccc", Play.Grid[0]);
     }
 
     // Level 2 is "t r / l t": painted anywhere on the grid, it wins once.
