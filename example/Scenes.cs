@@ -384,7 +384,7 @@ public static class Scenes
         hands.moveHandAnimator.gameObject.SetActive(false);
         hands.zoomHandAnimator.gameObject.SetActive(false);
         var controller = tutorial.tutorialControllerUI = tutorialObj.AddComponent<TutorialControllerUI>();
-        controller.buttonsBlock = new[] { undo, redo, clearButton, menu };
+        controller.buttonsBlock = new[] { undo, redo, clearButton, menu, colours[3].GetComponent<Button>() };
         controller.colorButton1 = colours[0].GetComponent<Button>();
         controller.colorButton2 = colours[1].GetComponent<Button>();
         controller.colorButton3 = colours[2].GetComponent<Button>();

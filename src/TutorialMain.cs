@@ -69,19 +69,19 @@ public class TutorialMain : MonoBehaviour {
   public void DrawTriangle(Transform triangle) {
     countDrawTriangle++;
     
-    if(isInit0 && countDrawTriangle == topTriangles.Length - 1) {
+    if(isInit0 && !readyStep0 && countDrawTriangle == topTriangles.Length - 1) {
       readyStep0 = true;
       tutorialControllerUI.ActiveColorButton2();
       tutorialAnimator.ButtonMask_2();
     }
 
-    if(isInit1 && countDrawTriangle == rightTriangles.Length - 1) {
+    if(isInit1 && !readyStep1 && countDrawTriangle == rightTriangles.Length - 1) {
       readyStep1 = true;
       tutorialControllerUI.ActiveColorButton3();
       tutorialAnimator.ButtonMask_3();
     }
 
-    if(isInit2 && countDrawTriangle == leftTriangles.Length - 1) {
+    if(isInit2 && !readyStep2 && countDrawTriangle == leftTriangles.Length - 1) {
       readyStep2 = true;
       tutorialAnimator.DrawEnd();
       InitStep3();
