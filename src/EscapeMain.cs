@@ -35,8 +35,9 @@ public class EscapeMain : MonoBehaviour
 		isActiveEscape = false;
 
 		// Inactive objects are not returned, so only visible handlers compete; with none in the
-		// scene, escape[0] throws.
+		// scene, the key does nothing.
 		Escape[] escape = FindObjectsOfType<Escape>();
+		if (escape.Length == 0) return;
 		// Equal priorities keep no defined winner beyond the order FindObjectsOfType returns.
 		escape = escape.OrderByDescending(x => x.priority).ToArray();
 

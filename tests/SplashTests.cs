@@ -12,7 +12,7 @@ public class SplashTests
     public void TheCountdownShowsProgressThenTheInterstitialAndTheMenu()
     {
         Countdown();
-        Play.Do("wait 10");
+        Play.Do("key Escape", "wait 10");
         float progress = Play.Get<Image>("Progress").fillAmount;
         Assert.InRange(progress, 0.4f, 0.5f);
         Assert.Equal("LOADING " + (int)(progress * 100) + "%", Play.Get<Text>("ProgressText").text);
@@ -21,6 +21,7 @@ public class SplashTests
         Play.Do("wait 8");
         Assert.True(Play.Logged("Interstitial shown"));
         Assert.Equal("menu", Play.Scene);
+        Assert.DoesNotContain(Play.Log, l => l.type == LogType.Exception);
     }
 
     [Fact]
