@@ -21,6 +21,7 @@ public class LoaderManager : MonoBehaviour
             {
                 index = 1;
             }
+            loaderObj.transform.localEulerAngles = new Vector3(0, 0, -36 * index);
             yield return StartCoroutine (WaitForRealSeconds (0.1f));
         }
     }

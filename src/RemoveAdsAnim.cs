@@ -19,7 +19,9 @@ public class RemoveAdsAnim : MonoBehaviour
     {
         while(true)
         {
+            LeanTween.scale (gameObject, maxScale, timeToMax).setIgnoreTimeScale (true);
             yield return StartCoroutine (WaitForRealSeconds (timeToMax));
+            LeanTween.scale (gameObject, minScale, timeToMin).setIgnoreTimeScale (true);
             yield return StartCoroutine (WaitForRealSeconds (timeToMin));
         }
     }

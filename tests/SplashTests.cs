@@ -47,9 +47,13 @@ public class SplashTests
         var image = beggar.GetComponent<Image>();
         var frames = new List<int>();
         var heights = new List<float>();
+        var scales = new List<float>();
+        var angles = new HashSet<float>();
         for (int k = 0; k < 300; k++)
         {
             Host.Frame();
+            scales.Add(Play.Find("RemoveAds").transform.localScale.x);
+            if (k < 45) angles.Add(Play.Find("Loader").transform.localEulerAngles.z);
             int frame = System.Array.IndexOf(beggar.images, image.sprite);
             if (frames.Count == 0 || frames[frames.Count - 1] != frame) frames.Add(frame);
             float y = Play.Find("Elem0").transform.localPosition.y;
@@ -57,6 +61,9 @@ public class SplashTests
         }
         Assert.Equal(new[] { 0, 1, 2, 3, 2, 1, 0, 1, 2, 3 }, frames.Take(10));
         Assert.Equal(50f, heights.Max());
+        Assert.Equal(10, angles.Count);
+        Assert.Equal(1.1f, scales.Max(), 3);
+        Assert.Contains(1f, scales.Skip(scales.IndexOf(scales.Max())));
         Assert.Contains(0f, heights.Skip(heights.IndexOf(50f)));
         Assert.Equal(new Vector3(2f, 2.8f, -1.15f), Play.Find("Car").transform.localPosition);
         Assert.Equal(new Vector3(0, -90, 0), Play.Find("Roll1").transform.localEulerAngles);
