@@ -47,6 +47,7 @@ public static class Commands
             case "mouse": Host.Mouse(new Vector2(F(1), F(2))); break;
             case "focus": Host.Focus(words[1] == "on"); break;
             case "cross": AMEvents.Ad.ClickCross(); break;
+            case "internet": AMEvents.Internet.Answer(words[1] == "on"); break;
             case "show": Console.WriteLine(string.Join("\n", Grid() ?? new[] { "No grid" })); break;
             default:
                 var target = Find(words[0] == "click" ? rest : words.Length > 1 ? words[1] : "");

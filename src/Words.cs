@@ -126,7 +126,7 @@ public class Words : MonoBehaviour
 
     public static string[] GetKeys()
     {
-        // SetLocalization only changes loc. The table is rebuilt here when null, or by ReParse.
+        // SetLocalization drops the table. It is rebuilt here when null, or by ReParse.
         if (dWords == null)
             Generate();
         string[] keys = new string[dWords.Count];
@@ -224,7 +224,8 @@ public class Words : MonoBehaviour
     public static void SetLocalization(string nLocalization)
     {
         loc = nLocalization;
-        // Handlers run synchronously after loc changes; the word table is not reloaded here.
+        dWords = null;
+        // Handlers run synchronously after loc changes; the next lookup reads the new table.
         onLocalozationChange();
     }
 }

@@ -24,8 +24,7 @@ public class PurchaseTests
     public void WithoutInternetTheMessageShowsAndItsButtonClosesIt()
     {
         Play.Menu();
-        AMEvents.Internet.Answer(false);
-        Play.Do("click NoAds");
+        Play.Do("internet off", "click NoAds");
         Assert.True(Play.Find("NoInternet").activeSelf);
         Assert.False(Play.Logged("Purchase failed: No Ads"));
         Play.Do("click MessageClose");

@@ -28,8 +28,7 @@ public class SplashTests
     public void RemoveAdsStartsThePurchaseOrShowsTheNoInternetMessage()
     {
         Countdown();
-        AMEvents.Internet.Answer(false);
-        Play.Do("click RemoveAds");
+        Play.Do("internet off", "click RemoveAds");
         Assert.Equal("start", Play.Scene);
         Assert.True(Play.Find("NoInternet").activeSelf);
 

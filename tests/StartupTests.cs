@@ -22,7 +22,6 @@ public class StartupTests
     {
         Play.Boot(() => Application.systemLanguage = SystemLanguage.Russian);
         Assert.Equal("RU", Words.GetLocalization());
-        Words.ReParse();
         Assert.Equal("Привет", Words.GetWords("Hello"));
         Assert.True(StartParser.banner);
         Assert.False(StartParser.isTest);
@@ -33,5 +32,6 @@ public class StartupTests
 
         Play.Boot(() => Application.systemLanguage = SystemLanguage.German);
         Assert.Equal("DE", Words.GetLocalization());
+        Assert.Equal("Hallo", Words.GetWords("Hello"));
     }
 }

@@ -10,13 +10,13 @@ public class WordsTests
     {
         Host.Reset();
         Words.SetLocalization("RU");
-        Words.ReParse();
         Assert.Equal("Привет", Words.GetWords("Hello"));
         Assert.Equal("ERROR!", Words.GetWords("Goodbye"));
         Assert.Equal(SystemLanguage.Russian, Words.GetSystemLanguage());
         Words.SetLocalization("EN");
-        Words.ReParse();
         Assert.Equal(new[] { "Hello" }, Words.GetKeys());
         Assert.Equal("Hello", Words.GetWords("Hello"));
+        Words.SetLocalization("RU");
+        Assert.Equal("Привет", Words.GetWords("Hello"));
     }
 }

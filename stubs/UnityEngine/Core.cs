@@ -77,7 +77,9 @@ namespace UnityEngine
         public static event LogCallback logMessageReceived;
 
         public static RuntimePlatform platform { get; set; }
-        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+        // A device reports its system language: here the machine's UI culture, English when unknown.
+        public static SystemLanguage systemLanguage { get; set; } =
+            Enum.TryParse(CultureInfo.CurrentUICulture.EnglishName.Split(' ')[0], out SystemLanguage language) ? language : SystemLanguage.English;
         public static string identifier => "com.Company.ProductName";
         public static int targetFrameRate { get; set; } = -1;
         public static int loadedLevel => Engine.activeScene;
