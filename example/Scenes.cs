@@ -71,7 +71,8 @@ public static class Scenes
         services.AddComponent<EscapeMain>();
         var noInternet = Obj("NoInternet", services, typeof(Image));
         Label("Message", noInternet, "No internet connection");
-        Button("MessageClose", noInternet, services.AddComponent<CloseMessageBut>().ShowMessage);
+        var messageClose = Button("MessageClose", noInternet, services.AddComponent<CloseMessageBut>().ShowMessage);
+        Escape(noInternet, 3, messageClose);
         noInternet.SetActive(false);
         services.AddComponent<InternetCheckerMessageManager>().messageObj = noInternet;
         services.AddComponent<SoundPool>().listPrefabs = new[] { new PoolObject { prefab = soundPrefab, initCount = 3 } };
@@ -92,7 +93,7 @@ public static class Scenes
         var manager = prompt.AddComponent<ShowInterstitialManager>();
         manager.purchaseID = "No Ads";
         manager.initTimer = 3;
-        prompt.AddComponent<InterstitialContainer_Timer>();
+        prompt.AddComponent<InterstitialContainer_Timer>().time = 3;
         prompt.AddComponent<InterstitialContainer_FocusManager>();
         var window = manager.window = Obj("PromptWindow", prompt, typeof(Image));
         var texts = prompt.AddComponent<InterstitialContainerLocalization>();
@@ -106,6 +107,7 @@ public static class Scenes
         scale.maxScale = Vector3.one * 1.1f;
         var close = Button("PromptClose", window, prompt.AddComponent<InterstitialContainer_Close>().OnClick);
         texts.cancelText = Label("Label", close.gameObject, "");
+        Escape(window, 2, close);
         window.SetActive(false);
     }
 

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Purchasing;
+using UnityEngine.UI;
 
 public class BuyBut : MonoBehaviour
 {
@@ -60,6 +61,7 @@ public class BuyBut : MonoBehaviour
 
 	void ShowPrice()
 	{
+		priceLabel.GetComponent<Text>().text = price;
 	}
 
 	void PurchaseComplete(string idPurchase)

@@ -26,9 +26,8 @@ public class InterstitialContainerLocalization : MonoBehaviour
 		// label.
 		while (true)
 		{
-			// RemoveAdsLocalization is not called here, so removeAdsText keeps whatever text it
-			// was given elsewhere.
 			TextLocalization();
+			RemoveAdsLocalization();
 			GetProLocalization();
 			CancelLocalization();
 			yield return null;

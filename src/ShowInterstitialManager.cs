@@ -86,7 +86,7 @@ public class ShowInterstitialManager : MonoBehaviour
 
 	public void ShowWindow()
 	{
-		if (IsReady()) { window.SetActive(true); }
+		if (IsReady()) { isHideActive = false; window.SetActive(true); }
 	}
 
 	public void ShowWindow(float delay)
@@ -103,9 +103,9 @@ public class ShowInterstitialManager : MonoBehaviour
 
 	public bool IsReady()
 	{
-		// All four must hold: the initial delay has passed, ads are not disabled, no purchase is
-		// in progress, and an interstitial is loaded.
-		if (isInit && !InitSceneLoader.Instance.IsDisableAd() && !IAP.m_PurchaseInProgress && AMEvents.Ad.Interstitial.IsReady())
+		// All five must hold: the initial delay has passed, the interstitial timer is ready, ads are
+		// not disabled, no purchase is in progress, and an interstitial is loaded.
+		if (isInit && InterstitialContainer_Timer.Instance.IsReady && !InitSceneLoader.Instance.IsDisableAd() && !IAP.m_PurchaseInProgress && AMEvents.Ad.Interstitial.IsReady())
 		{ return true; }
 
 		return false;

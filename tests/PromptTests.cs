@@ -22,10 +22,14 @@ public class PromptTests
         Words.SetLocalization("RU");
         Play.Do("wait 0.1");
         Assert.Equal("Отмена", Play.Find("PromptClose").GetComponentInChildren<Text>().text);
-        Play.Do("click PromptClose");
+        Assert.Equal("Убрать Рекламу", removeAds.GetComponentInChildren<Text>().text);
+        Play.Do("key Escape");
         Assert.False(window.activeSelf);
+        Assert.Equal("scene", Play.Scene);
         Assert.True(Play.Logged("Interstitial shown"));
         Assert.False(InterstitialContainer_Timer.Instance.IsReady);
+        Play.Do("focus off");
+        Assert.False(window.activeSelf);
     }
 
     [Fact]
@@ -40,17 +44,18 @@ public class PromptTests
         Assert.Equal(1, pauses);
         Assert.Null(Play.Find("PromptWindow"));
 
-        Play.Do("wait 2", "focus off", "click PromptRemoveAds");
-        Assert.True(Play.Logged("Purchase failed: No Ads"));
-        Assert.Null(Play.Find("PromptWindow"));
-
-        Play.Do("focus off");
+        Play.Do("wait 2", "focus off");
         var output = new StringWriter();
         var console = Console.Out;
         Console.SetOut(output);
         Play.Do("click PromptGetPro");
         Console.SetOut(console);
         Assert.Contains("OpenURL itms-apps://itunes.apple.com/app/id0000000000", output.ToString());
+        Assert.Null(Play.Find("PromptWindow"));
+
+        Play.Do("focus off", "click PromptRemoveAds");
+        Assert.True(Play.Logged("Purchase failed: No Ads"));
+        Assert.True(Play.Logged("Interstitial shown"));
         Assert.Null(Play.Find("PromptWindow"));
     }
 }

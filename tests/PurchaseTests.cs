@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
+using UnityEngine.UI;
 using Xunit;
 
 public class PurchaseTests
@@ -9,6 +10,7 @@ public class PurchaseTests
     public void TheStoreAnswersUnpaidAndRestoreReports()
     {
         Play.Menu();
+        Assert.Equal(IAP.m_Controller.products.WithID("No Ads").metadata.localizedPriceString, Play.Get<Text>("Price").text);
         Play.Do("click NoAds");
         Assert.True(Play.Logged("Purchase failed: No Ads"));
         Assert.True(Play.Logged("Analytics: InappPurchaseFailed No Ads"));
@@ -25,12 +27,13 @@ public class PurchaseTests
     {
         Play.Menu();
         Play.Do("internet off", "click NoAds");
-        Assert.True(Play.Find("NoInternet").activeSelf);
+        var message = Play.Find("NoInternet");
+        Assert.True(message.activeSelf);
         Assert.False(Play.Logged("Purchase failed: No Ads"));
-        Play.Do("click MessageClose");
-        Assert.Null(Play.Find("NoInternet"));
+        Assert.True(Commands.Run("key Escape"));
+        Assert.False(message.activeSelf);
         Play.Do("cross");
-        Assert.NotNull(Play.Find("NoInternet"));
+        Assert.True(message.activeSelf);
     }
 
     [Fact]
