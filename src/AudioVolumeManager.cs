@@ -33,7 +33,7 @@ public class AudioVolumeManager : MonoBehaviour {
   public void VolumeEdit(float volume) {
     // At or below the slider minimum, -80 is stored and sent to the mixer instead of the slider
     // value.
-    if (slider.value <= slider.minValue) {
+    if (volume <= slider.minValue) {
       PlayerPrefs.SetFloat (nameGroup, -80f);
       mixer.SetFloat(nameGroup, -80f);
     } else {

@@ -339,10 +339,12 @@ public class CreateUIPanel : MonoBehaviour
             });
         }
         // The "filter" option gets its input field and its list of filter toggles nested under its
-        // own label.
-        if (nameKey == "filter")
+        // own label, shown only while it is on. A filter text that reads "filter" gets no list.
+        if (nameKey == "filter" && parent.name == "settingPanel")
         {
             Filterview(Label);
+            for (int i = 0; i < Label.transform.childCount; i++)
+                Label.transform.GetChild(i).gameObject.SetActive(val);
         }
     }
 
@@ -443,7 +445,7 @@ public class CreateUIPanel : MonoBehaviour
         {
             // Only the first newline is removed, so a pasted value containing several lines keeps
             // the rest. Empty input and keys already in SETFIL are ignored without rebuilding.
-            string texlines = txt2.text;
+            string texlines = a;
             int newlineCharacter = texlines.IndexOf('\n');
             if (newlineCharacter >= 0)
             {

@@ -39,8 +39,8 @@ public class PanelMain : MonoBehaviour {
 			return;
 		}
 
-		// A key is pushed on every successful open but never popped, so the same key can be
-		// stacked more than once.
+		// A key is pushed on every successful open and popped by PrevPanel; closing a panel by its
+		// key alone leaves it stacked.
 		panelStack.Push (keyPanel);
 
 		list [indexP].panel.Active ();
@@ -73,8 +73,8 @@ public class PanelMain : MonoBehaviour {
 	}
 
 	public void PrevPanel(){
-		// Peek throws on an empty stack, so PrevPanel needs at least one earlier Active call.
-		var currentPanel = panelStack.Peek ();
+		// Pop throws on an empty stack, so PrevPanel needs an earlier Active call for each call.
+		var currentPanel = panelStack.Pop ();
 		Deactive (currentPanel);
 	}
 }

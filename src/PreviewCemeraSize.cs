@@ -20,23 +20,21 @@ public class PreviewCemeraSize : MonoBehaviour
         countLine = 0;
         for (int i = 0; i < triangleList.Count; i++)
         {
-            // This counts increments, not the maximum index. With unordered items, the result can
-            // be lower than the highest i plus one.
+            // The counts end as the highest index plus one, in any order.
             if (triangleList[i].i >= countLine)
             {
-                countLine++;
+                countLine = triangleList[i].i + 1;
             }
 
             if (triangleList[i].j >= countColumn)
             {
-                countColumn++;
+                countColumn = triangleList[i].j + 1;
             }
         }
 
         print("countColumn: " + countColumn + " ,countLine: " + countLine);
-        // This test compares countLine with its own half, so it is never true for zero or positive
-        // counts and the column count is used.
-        if (countLine < countLine / 2f)
+        // A figure with more than twice as many lines as columns is sized by half its lines.
+        if (countColumn < countLine / 2f)
         {
             currentCameraSize = countLine / 2f;
         }

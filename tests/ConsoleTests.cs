@@ -48,9 +48,9 @@ public class ConsoleTests
         Assert.Equal(rows + 1, CreateUIPanel.LogContainer.transform.childCount);
         Assert.Equal("keep this", Texts(LastRow)[0].text);
 
-        Play.Do("click BtnSave");
+        Play.Do("type InputField filter", "click BtnSave");
         Assert.Contains("\"Warning\":0", PlayerPrefs.GetString("SETLOG"));
-        Assert.Equal("{\"keep\":1}", PlayerPrefs.GetString("SETFIL"));
+        Assert.Equal("{\"keep\":1,\"filter\":1}", PlayerPrefs.GetString("SETFIL"));
         Defaults();
     }
 }

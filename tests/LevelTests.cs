@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -14,6 +15,8 @@ public class LevelTests
         Assert.Equal(16, Play.Find("TargetGrid").transform.childCount);
         Assert.Equal(0.5f, Play.Get<Camera>("PreviewCamera").orthographicSize);
         Assert.True(Play.Get<Animator>("Canvas").GetBool("previewPanel"));
+        Play.Get<PreviewCemeraSize>("Logic").SetFigure(new List<TriangleItem> { new TriangleItem(9, 1, null), new TriangleItem(0, 0, null) });
+        Assert.Equal(1.25f, Play.Get<Camera>("PreviewCamera").orthographicSize);
     }
 
     [Fact]

@@ -20,6 +20,19 @@ public class SettingsTests
     }
 
     [Fact]
+    public void PrevPanelClosesTheOpenedPanelsInTurn()
+    {
+        Play.Level("Level2", 1);
+        PanelMain.Instance.Active("win");
+        var win = Play.Find("WinPanel");
+        PanelMain.Instance.Active("complete");
+        var complete = Play.Find("CompletePanel");
+        PanelMain.Instance.PrevPanel();
+        PanelMain.Instance.PrevPanel();
+        Assert.False(complete.activeSelf || win.activeSelf);
+    }
+
+    [Fact]
     public void InputStaysLockedUntilTheLevelRunAnimationEnds()
     {
         Play.Menu(1);

@@ -19,11 +19,23 @@ public class SoundTests
         Host.Frame();
         Host.Focus(false);
         Assert.False(playing.isPlaying);
+        Host.Focus(true);
+        Assert.True(playing.isPlaying);
         Host.Run(0.2f);
         Assert.Empty(Players());
         Host.Click(Play.Find("Left"));
         Assert.Same(playing, Players().Single());
         Assert.Equal(3, SoundPool.Instance.transform.Cast<Transform>().Count(t => t.name == "SoundPlayer"));
+    }
+
+    [Fact]
+    public void ARandomSoundPlaysAtItsChance()
+    {
+        Play.Level("Train");
+        var random = Play.Get<OneShotRandom>("Sounds");
+        random.chancePlay = 0.5f;
+        for (int k = 0; k < 400; k++) random.PlaySound();
+        Assert.InRange(Players().Count(p => p.isPlaying && p.clip.name == "win"), 160, 240);
     }
 
     [Fact]

@@ -38,18 +38,25 @@ namespace SoundPlugin
         }
 
         /// <summary>
-        /// Ad events also pause sounds. Unsubscribing on disable stops them calling into a disabled
-        /// component.
+        /// Raised when the app gets focus back, comes out of pause or an interstitial closes.
+        /// </summary>
+        public static event PauseActive pauseDeactive;
+
+        /// <summary>
+        /// Ad events also pause sounds, and a closed interstitial resumes them. Unsubscribing on
+        /// disable stops them calling into a disabled component.
         /// </summary>
         private void OnEnable()
         {
             AMEvents.Ad.Interstitial.Impression += Pause;
+            AMEvents.Ad.Interstitial.Closed += Resume;
             AMEvents.Ad.CrossClicked += Pause;
         }
 
         private void OnDisable()
         {
             AMEvents.Ad.Interstitial.Impression -= Pause;
+            AMEvents.Ad.Interstitial.Closed -= Resume;
             AMEvents.Ad.CrossClicked -= Pause;
         }
 
@@ -59,6 +66,10 @@ namespace SoundPlugin
             {
                 Pause();
             }
+            else
+            {
+                Resume();
+            }
         }
 
         private void OnApplicationPause(bool pauseStatus)
@@ -67,6 +78,10 @@ namespace SoundPlugin
             {
                 Pause();
             }
+            else
+            {
+                Resume();
+            }
         }
 
         void Pause()
@@ -74,6 +89,14 @@ namespace SoundPlugin
             if (pauseHandlers != null)
             {
                 pauseHandlers();
+            }
+        }
+
+        void Resume()
+        {
+            if (pauseDeactive != null)
+            {
+                pauseDeactive();
             }
         }
     }

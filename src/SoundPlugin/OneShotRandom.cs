@@ -29,11 +29,6 @@ namespace SoundPlugin
 
         void Play(AudioClip[] clip)
         {
-            if (Random.Range(0f, 1f) > chancePlay)
-            {
-                return;
-            }
-
             // The integer Random.Range excludes the max, so index runs from 0 to Length-1 and the
             // array needs at least one clip.
             int index = Random.Range(0, clip.Length);

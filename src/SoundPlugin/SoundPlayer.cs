@@ -16,13 +16,15 @@ namespace SoundPlugin
         private void Start()
         {
             // Subscribed for the whole object lifetime, so players parked in the pool are still
-            // paused. OnDestroy removes the handler from the static list.
+            // paused and resumed. OnDestroy removes the handlers from the static lists.
             ApplicationPause.pauseActive += ActivePause;
+            ApplicationPause.pauseDeactive += DeactivePause;
         }
 
         private void OnDestroy()
         {
             ApplicationPause.pauseActive -= ActivePause;
+            ApplicationPause.pauseDeactive -= DeactivePause;
         }
 
         void ActivePause()
@@ -36,6 +38,10 @@ namespace SoundPlugin
 
         void DeactivePause()
         {
+            if (source == null)
+            {
+                source = GetComponent<AudioSource>();
+            }
             source.UnPause();
         }
 
