@@ -23,6 +23,7 @@ public class ScreenshotRenderer : MonoBehaviour {
       texture2d.ReadPixels(new Rect(0, 0, 1280, 720), 0, 0);
       texture2d.Apply();
       byte[] bytes = texture2d.EncodeToPNG();
+      Destroy(texture2d);
       File.WriteAllBytes(screenShotPath, bytes);
       print(screenShotPath);
       // Cleared so one request writes one file.

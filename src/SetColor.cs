@@ -94,8 +94,9 @@ public class TouchState : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoi
 
     public void OnDrag(UnityEngine.EventSystems.PointerEventData eventData)
     {
-        // Pointer ids of 2 or more would index past the two-slot arrays, so they are ignored.
-        if (Input.touchSupported && eventData.pointerId < 2)
+        // Pointer ids below 0 (the mouse) or of 2 or more would index past the two-slot arrays, so
+        // they are ignored.
+        if (Input.touchSupported && eventData.pointerId >= 0 && eventData.pointerId < 2)
         {
             pointerEventData[eventData.pointerId] = eventData;
 
@@ -122,7 +123,7 @@ public class TouchState : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoi
     {
         if (Input.touchSupported)
         {
-            if (eventData.pointerId < 2)
+            if (eventData.pointerId >= 0 && eventData.pointerId < 2)
             {
                 pointerEventData[eventData.pointerId] = eventData;
 

@@ -100,7 +100,8 @@ public class TutorialMain : MonoBehaviour {
   public void Zoom(float value) {
     // Absolute values are summed, so zooming in and out both count toward 1000.
     distanceZoom += Mathf.Abs(value);
-    if (isInit4 && distanceZoom > 1000f) {
+    if (isInit4 && !readyStep4 && distanceZoom > 1000f) {
+      readyStep4 = true;
       End();
       endTutorial.Invoke();
     }

@@ -26,11 +26,11 @@ namespace SoundPlugin
 
         /// <summary>
         /// Runs after Update, so it copies where the target ended up this frame. Once the target is
-        /// destroyed the sound stays put.
+        /// destroyed or Stop is called the sound stays put.
         /// </summary>
         void LateUpdate()
         {
-            if (target != null)
+            if (isRun && target != null)
             {
                 transform.position = target.position;
             }
