@@ -24,42 +24,9 @@ public class Words : MonoBehaviour
     /// <summary>
     /// Unity event that raise after "SetLocalization" function.
     /// </summary>
-    public static event VoidDelegate onLanguageChanged
-    {
-        add
-        {
-            VoidDelegate _event0 = onLocalozationChange;
-            VoidDelegate _event1;
-
-            // Lock-free update: retry until no other thread replaced the delegate between the read
-            // and the swap.
-            do
-            {
-                _event1 = _event0;
-                _event0 = System.Threading.Interlocked.CompareExchange<VoidDelegate>(ref onLocalozationChange, _event1 + value, _event0);
-            } while (_event0 != _event1);
-        }
-
-        remove
-        {
-            VoidDelegate _event0 = onLocalozationChange;
-            VoidDelegate _event1;
-
-            do
-            {
-                _event1 = _event0;
-                _event0 = System.Threading.Interlocked.CompareExchange<VoidDelegate>(ref onLocalozationChange, _event1 - value, _event0);
-            } while (_event0 != _event1);
-        }
-    }
+    public static event VoidDelegate onLanguageChanged = () => { };
 
     #region Variables
-    /// <summary>
-    /// Calls when a localization is changed with "SetLocalization()" function).
-    /// </summary>
-    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-    static VoidDelegate onLocalozationChange = () => { };
-
     /// <summary>
     /// Current localization.
     /// </summary>
@@ -226,6 +193,6 @@ public class Words : MonoBehaviour
         loc = nLocalization;
         dWords = null;
         // Handlers run synchronously after loc changes; the next lookup reads the new table.
-        onLocalozationChange();
+        onLanguageChanged();
     }
 }

@@ -6,36 +6,7 @@ namespace SoundPlugin
     {
         public delegate void PauseActive();
 
-        [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        static PauseActive pauseHandlers;
-        /// <summary>
-        /// Add and remove use a compare-and-swap loop. It retries whenever another thread changed
-        /// the handler list between the read and the swap, so no subscription is lost. Delegates
-        /// are immutable, so each swap builds a new list.
-        /// </summary>
-        public static event PauseActive pauseActive
-        {
-            add
-            {
-                PauseActive current = pauseHandlers;
-                PauseActive expected;
-                do
-                {
-                    expected = current;
-                    current = System.Threading.Interlocked.CompareExchange(ref pauseHandlers, expected + value, current);
-                } while (current != expected);
-            }
-            remove
-            {
-                PauseActive current = pauseHandlers;
-                PauseActive expected;
-                do
-                {
-                    expected = current;
-                    current = System.Threading.Interlocked.CompareExchange(ref pauseHandlers, expected - value, current);
-                } while (current != expected);
-            }
-        }
+        public static event PauseActive pauseActive;
 
         /// <summary>
         /// Raised when the app gets focus back, comes out of pause or an interstitial closes.
@@ -86,9 +57,9 @@ namespace SoundPlugin
 
         void Pause()
         {
-            if (pauseHandlers != null)
+            if (pauseActive != null)
             {
-                pauseHandlers();
+                pauseActive();
             }
         }
 
