@@ -240,10 +240,10 @@ public class CreateUIPanel : MonoBehaviour
     }
 
     /// <summary>
-    /// Builds one labelled checkbox. Despite their names, maxY and minX are the horizontal anchor
-    /// bounds. The parent's name decides whether the toggle edits SETLOG or SETFIL.
+    /// Builds one labelled checkbox; maxX and minX are its horizontal anchor bounds. The parent's
+    /// name decides whether the toggle edits SETLOG or SETFIL.
     /// </summary>
-    public void CreateSettingPanel(string nameKey, bool val, int yy, GameObject parent, float maxY, float minX, int xx)
+    public void CreateSettingPanel(string nameKey, bool val, int yy, GameObject parent, float maxX, float minX, int xx)
     {
         GameObject Toggle = new GameObject("Toggle", typeof(Image), typeof(Toggle));
 
@@ -288,7 +288,7 @@ public class CreateUIPanel : MonoBehaviour
         ToggleToggle.isOn = val;
         ToggleToggle.graphic = imageCheckMark;
 
-        ToggleToggle.GetComponent<RectTransform>().anchorMax = new Vector2(maxY, 1);
+        ToggleToggle.GetComponent<RectTransform>().anchorMax = new Vector2(maxX, 1);
         ToggleToggle.GetComponent<RectTransform>().anchorMin = new Vector2(minX, 1);
         ToggleToggle.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(xx, yy, 0);
         ToggleToggle.GetComponent<RectTransform>().sizeDelta = new Vector2(30, 30);
@@ -440,8 +440,7 @@ public class CreateUIPanel : MonoBehaviour
         InputField fieldInput = inputField.GetComponent<InputField>();
         fieldInput.textComponent = txt2;
         fieldInput.placeholder = txt1;
-        InputField Field = fieldInput;
-        Field.onEndEdit.AddListener(delegate (string a)
+        fieldInput.onEndEdit.AddListener(delegate (string a)
         {
             // Only the first newline is removed, so a pasted value containing several lines keeps
             // the rest. Empty input and keys already in SETFIL are ignored without rebuilding.

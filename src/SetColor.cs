@@ -37,8 +37,8 @@ public class TouchState : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoi
     public float valueMoveDetect = 5;
 
     private Vector3[] currentTouchPosition;
-    private Vector3[] oldTouchPostion;
-    private UnityEngine.EventSystems.PointerEventData[] pointerEventData;
+    private Vector3[] oldTouchPosition;
+    private PointerEventData[] pointerEventData;
 
     Vector2 currentMoveDelta = Vector2.zero;
     Vector2 moveDelta = Vector2.zero;
@@ -71,16 +71,16 @@ public class TouchState : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoi
         gridRectTransform = GetComponent<RectTransform>();
 
         currentTouchPosition = new Vector3[2];
-        oldTouchPostion = new Vector3[2];
-        pointerEventData = new UnityEngine.EventSystems.PointerEventData[2];
+        oldTouchPosition = new Vector3[2];
+        pointerEventData = new PointerEventData[2];
     }
 
-    public void OnPointerDown(UnityEngine.EventSystems.PointerEventData eventData)
+    public void OnPointerDown(PointerEventData eventData)
     {
         downPosition = eventData.position;
     }
 
-    public void OnPointerUp(UnityEngine.EventSystems.PointerEventData eventData)
+    public void OnPointerUp(PointerEventData eventData)
     {
         upPosition = eventData.position;
         var distance = Vector2.Distance(downPosition, upPosition);
@@ -92,7 +92,7 @@ public class TouchState : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoi
         }
     }
 
-    public void OnDrag(UnityEngine.EventSystems.PointerEventData eventData)
+    public void OnDrag(PointerEventData eventData)
     {
         // Pointer ids below 0 (the mouse) or of 2 or more would index past the two-slot arrays, so
         // they are ignored.
@@ -114,12 +114,12 @@ public class TouchState : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoi
 
             // The previous current becomes old before the new position is stored. This keeps a
             // one-event history per finger for the direction tests.
-            oldTouchPostion[eventData.pointerId] = currentTouchPosition[eventData.pointerId];
+            oldTouchPosition[eventData.pointerId] = currentTouchPosition[eventData.pointerId];
             currentTouchPosition[eventData.pointerId] = eventData.position;
         }
     }
 
-    public void OnBeginDrag(UnityEngine.EventSystems.PointerEventData eventData)
+    public void OnBeginDrag(PointerEventData eventData)
     {
         if (Input.touchSupported)
         {
@@ -129,7 +129,7 @@ public class TouchState : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoi
 
                 // Seeding old and current with the same point makes the first drag step measure
                 // from here rather than from a stale position.
-                oldTouchPostion[eventData.pointerId] = eventData.position;
+                oldTouchPosition[eventData.pointerId] = eventData.position;
                 currentTouchPosition[eventData.pointerId] = eventData.position;
             }
         }
@@ -142,15 +142,15 @@ public class TouchState : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoi
     /// </summary>
     private bool IsActiveZoom()
     {
-        float d1 = Mathf.Abs(currentTouchPosition[0].y - oldTouchPostion[0].y);
-        float d2 = Mathf.Abs(currentTouchPosition[1].y - oldTouchPostion[1].y);
+        float dy0 = Mathf.Abs(currentTouchPosition[0].y - oldTouchPosition[0].y);
+        float dy1 = Mathf.Abs(currentTouchPosition[1].y - oldTouchPosition[1].y);
 
-        float d3 = Mathf.Abs(currentTouchPosition[0].x - oldTouchPostion[0].x);
-        float d4 = Mathf.Abs(currentTouchPosition[1].x - oldTouchPostion[1].x);
-        if (currentTouchPosition[0].y < oldTouchPostion[0].y && currentTouchPosition[1].y > oldTouchPostion[1].y && d1 > zoomDelta && d2 > zoomDelta ||
-            currentTouchPosition[0].y > oldTouchPostion[0].y && currentTouchPosition[1].y < oldTouchPostion[1].y && d1 > zoomDelta && d2 > zoomDelta ||
-            currentTouchPosition[0].x < oldTouchPostion[0].x && currentTouchPosition[1].x > oldTouchPostion[1].x && d3 > zoomDelta && d4 > zoomDelta ||
-            currentTouchPosition[0].x > oldTouchPostion[0].x && currentTouchPosition[1].x < oldTouchPostion[1].x && d3 > zoomDelta && d4 > zoomDelta)
+        float dx0 = Mathf.Abs(currentTouchPosition[0].x - oldTouchPosition[0].x);
+        float dx1 = Mathf.Abs(currentTouchPosition[1].x - oldTouchPosition[1].x);
+        if (currentTouchPosition[0].y < oldTouchPosition[0].y && currentTouchPosition[1].y > oldTouchPosition[1].y && dy0 > zoomDelta && dy1 > zoomDelta ||
+            currentTouchPosition[0].y > oldTouchPosition[0].y && currentTouchPosition[1].y < oldTouchPosition[1].y && dy0 > zoomDelta && dy1 > zoomDelta ||
+            currentTouchPosition[0].x < oldTouchPosition[0].x && currentTouchPosition[1].x > oldTouchPosition[1].x && dx0 > zoomDelta && dx1 > zoomDelta ||
+            currentTouchPosition[0].x > oldTouchPosition[0].x && currentTouchPosition[1].x < oldTouchPosition[1].x && dx0 > zoomDelta && dx1 > zoomDelta)
         {
             return true;
         }
@@ -165,7 +165,7 @@ public class TouchState : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoi
             return;
         }
 
-        float pointDistance = Vector3.Distance(oldTouchPostion[0], oldTouchPostion[1]);
+        float pointDistance = Vector3.Distance(oldTouchPosition[0], oldTouchPosition[1]);
         float currentDistance = Vector3.Distance(currentTouchPosition[0], currentTouchPosition[1]);
 
         var isZoom = IsActiveZoom();
@@ -199,17 +199,17 @@ public class TouchState : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoi
             return;
         }
 
-        float d1 = Mathf.Abs(currentTouchPosition[0].y - oldTouchPostion[0].y);
-        float d2 = Mathf.Abs(currentTouchPosition[1].y - oldTouchPostion[1].y);
+        float dy0 = Mathf.Abs(currentTouchPosition[0].y - oldTouchPosition[0].y);
+        float dy1 = Mathf.Abs(currentTouchPosition[1].y - oldTouchPosition[1].y);
 
-        float d3 = Mathf.Abs(currentTouchPosition[0].x - oldTouchPostion[0].x);
-        float d4 = Mathf.Abs(currentTouchPosition[1].x - oldTouchPostion[1].x);
+        float dx0 = Mathf.Abs(currentTouchPosition[0].x - oldTouchPosition[0].x);
+        float dx1 = Mathf.Abs(currentTouchPosition[1].x - oldTouchPosition[1].x);
 
 
         // Uses the same three-event warm-up as Zoom, with its own counter.
         if (countGetValueMove > 2)
         {
-            if (d1 > valueMoveDetect && d2 > valueMoveDetect)
+            if (dy0 > valueMoveDetect && dy1 > valueMoveDetect)
             {
                 // The pan is the mean of both fingers' frame deltas. For example, deltas (4,0) and
                 // (6,2) give (5,1).
@@ -217,7 +217,7 @@ public class TouchState : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoi
                 moveDelta.y = (pointerEventData[0].delta.y + pointerEventData[1].delta.y) / 2;
             }
 
-            else if (d3 > valueMoveDetect && d4 > valueMoveDetect)
+            else if (dx0 > valueMoveDetect && dx1 > valueMoveDetect)
             {
                 moveDelta.x = (pointerEventData[0].delta.x + pointerEventData[1].delta.x) / 2;
                 moveDelta.y = (pointerEventData[0].delta.y + pointerEventData[1].delta.y) / 2;
@@ -229,7 +229,7 @@ public class TouchState : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoi
         }
     }
 
-    private void Draw(UnityEngine.EventSystems.PointerEventData eventData)
+    private void Draw(PointerEventData eventData)
     {
         if (!activeDraw)
         {
@@ -256,7 +256,7 @@ public class TouchState : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoi
         }
     }
 
-    private Vector3 ScreenPointToLocalPoint(UnityEngine.EventSystems.PointerEventData ped)
+    private Vector3 ScreenPointToLocalPoint(PointerEventData ped)
     {
         Vector2 result;
         if (!RectTransformUtility.ScreenPointToLocalPointInRectangle(gridRectTransform, ped.position, ped.enterEventCamera, out result))
@@ -264,10 +264,10 @@ public class TouchState : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoi
             return Vector3.zero;
         }
 
-        return Vectro2ToVector3(result);
+        return Vector2ToVector3(result);
     }
 
-    private Vector3 Vectro2ToVector3(Vector2 vector2)
+    private Vector3 Vector2ToVector3(Vector2 vector2)
     {
         Vector3 vector = new Vector3();
         vector.x = vector2.x;

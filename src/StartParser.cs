@@ -15,7 +15,7 @@ public class StartParser : MonoBehaviour
     [Header("Менять ли следующую сцену по окончании работы парсера:")]
     public bool automaticlyLoadNextScene;
 
-    private bool customoCodeIsInitialized;
+    private bool customCodeIsInitialized;
     private bool parsingIsFinished;
 
     #region Properties
@@ -60,7 +60,7 @@ public class StartParser : MonoBehaviour
 	*/
     void OnCustomCodeInitialized()
     {
-        customoCodeIsInitialized = true;
+        customCodeIsInitialized = true;
         TryShowStatus();
     }
 

@@ -188,16 +188,16 @@ public class TriangleState : MonoBehaviour
 		stateAction = StateAction.None;
 	}
 
-	private void Clear(List<List<TriangleItem>> riangleStateList)
+	private void Clear(List<List<TriangleItem>> triangleStateList)
 	{
-		int count = riangleStateList.Count;
+		int count = triangleStateList.Count;
 
 		for (int i = 0; i < count; i++)
 		{
-			riangleStateList[i].Clear();
+			triangleStateList[i].Clear();
 		}
 
-		riangleStateList.Clear();
+		triangleStateList.Clear();
 	}
 
 	public void NextState()

@@ -120,9 +120,9 @@ public class Words : MonoBehaviour
         // A missing file leaves an empty table, so every lookup returns "ERROR!".
         if (t != null)
         {
-            string[] Ws = t.text.Split('\n');
+            string[] lines = t.text.Split('\n');
 
-            for (int i = 0; i < Ws.Length; i++)
+            for (int i = 0; i < lines.Length; i++)
             {
                 try
                 {
@@ -132,10 +132,10 @@ public class Words : MonoBehaviour
                     // Segments from index 3 on are rejoined with the apostrophes that split them,
                     // except the closing one. 'Hello' = 'Hi, it's me' splits into 6 parts and
                     // gives key Hello, value Hi, it's me.
-                    for (int j = 3; j < Ws[i].Split(sepChars).Length; j++)
+                    for (int j = 3; j < lines[i].Split(sepChars).Length; j++)
                     {
-                        values += Ws[i].Split(sepChars)[j];
-                        if (j < Ws[i].Split(sepChars).Length - 2)
+                        values += lines[i].Split(sepChars)[j];
+                        if (j < lines[i].Split(sepChars).Length - 2)
                         {
                             values += "'";
                         }
@@ -143,7 +143,7 @@ public class Words : MonoBehaviour
 
                     // Lines without an apostrophe and duplicate keys throw here and are skipped.
                     // The first entry for a key wins.
-                    dWords.Add(Ws[i].Split(sepChars)[1], values);
+                    dWords.Add(lines[i].Split(sepChars)[1], values);
                 }
                 catch (Exception) { }
             }

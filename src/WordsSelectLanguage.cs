@@ -111,7 +111,7 @@ public class WordsSelectLanguage : MonoBehaviour
         }
     }
 
-    private string ConverToSelectedLocalization(string language)
+    private string ConvertToSelectedLocalization(string language)
     {
         switch (language)
         {

@@ -19,10 +19,10 @@ namespace SoundPlugin
         {
             GameObject tempObj = SoundPool.Instance.CreateObj(soundPlayerPrefab.name);
 
-            SoundPlayer soundPLayer = tempObj.GetComponent<SoundPlayer>();
+            SoundPlayer soundPlayer = tempObj.GetComponent<SoundPlayer>();
             // Follows this transform without looping, so the player returns to the pool after
             // clip.length seconds.
-            soundPLayer.Play(clip, transform, true, false, audioMixerGroup);
+            soundPlayer.Play(clip, transform, true, false, audioMixerGroup);
         }
     }
 

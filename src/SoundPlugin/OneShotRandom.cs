@@ -35,8 +35,8 @@ namespace SoundPlugin
 
             GameObject tempObj = SoundPool.Instance.CreateObj(soundPlayerPrefab.name);
 
-            SoundPlayer soundPLayer = tempObj.GetComponent<SoundPlayer>();
-            soundPLayer.Play(clip[index], transform, true, false, audioMixerGroup);
+            SoundPlayer soundPlayer = tempObj.GetComponent<SoundPlayer>();
+            soundPlayer.Play(clip[index], transform, true, false, audioMixerGroup);
         }
     }
 }

@@ -47,11 +47,11 @@ namespace SoundPlugin
         /// </summary>
         void Init()
         {
-            foreach (var a in listPrefabs)
+            foreach (var poolObject in listPrefabs)
             {
-                for (int i = 0; i < a.initCount; i++)
+                for (int i = 0; i < poolObject.initCount; i++)
                 {
-                    GameObject tempObj = CreateNewObj(a.prefab.name);
+                    GameObject tempObj = CreateNewObj(poolObject.prefab.name);
                     DestroyObj(tempObj);
                 }
             }
