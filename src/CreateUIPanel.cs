@@ -304,7 +304,7 @@ public class CreateUIPanel : MonoBehaviour
                 // the stored flag. As long as the dictionary and the toggle agree, the new value
                 // equals `on`. Assigning the value isOn already holds does not raise
                 // onValueChanged again.
-                DeviceConsole.SETLOG[nameKey] = (DeviceConsole.SETLOG[nameKey] == true ? false : true);
+                DeviceConsole.SETLOG[nameKey] = !DeviceConsole.SETLOG[nameKey];
                 ToggleToggle.isOn = DeviceConsole.SETLOG[nameKey];
                 if (nameKey == "filter")
                 {
@@ -334,7 +334,7 @@ public class CreateUIPanel : MonoBehaviour
         {
             ToggleToggle.onValueChanged.AddListener((on) =>
             {
-                DeviceConsole.SETFIL[nameKey] = (DeviceConsole.SETFIL[nameKey] == true ? false : true);
+                DeviceConsole.SETFIL[nameKey] = !DeviceConsole.SETFIL[nameKey];
                 ToggleToggle.isOn = DeviceConsole.SETFIL[nameKey];
             });
         }
@@ -380,7 +380,7 @@ public class CreateUIPanel : MonoBehaviour
         ButtonLog.onClick.AddListener(delegate
         {
             // Flips only the detail text's visibility. The headline always stays visible.
-            txt2.enabled = (txt2.enabled == true ? false : true);
+            txt2.enabled = !txt2.enabled;
         }
         );
 

@@ -44,7 +44,7 @@ public class GetPixel : MonoBehaviour
 
 
         RectTransformUtility.ScreenPointToLocalPointInRectangle(
-            (RectTransform)transform,
+            rt,
             sp,
             eventCamera,
             out localPos);

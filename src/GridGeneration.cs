@@ -42,7 +42,7 @@ public class GridGeneration : MonoBehaviour {
 
     void Generation()
     {
-        Vector3 angle = new Vector3(0, 0, 0);
+        Vector3 angle = Vector3.zero;
         Vector3 position = Vector3.zero;
 
         for (int line = 0; line < countLine; line++)
@@ -74,7 +74,7 @@ public class GridGeneration : MonoBehaviour {
 
     GameObject Create(Vector3 position, Vector3 angle)
     {
-        var obj = Instantiate(trianglePrefab) as GameObject;
+        var obj = Instantiate(trianglePrefab);
         // indexName only grows, so names stay unique across every grid built by this component.
         obj.name = "Triangle_" + indexName;
         obj.transform.GetChild(0).name = "Triangle_" + indexName;

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// </summary>
 public class GridMove : MonoBehaviour {
     public RectTransform grid;
-    private Vector2 position = Vector3.zero;
+    private Vector2 position = Vector2.zero;
     public float xMin;
     public float xMax;
     public float yMin;

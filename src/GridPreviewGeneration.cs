@@ -91,7 +91,7 @@ public class GridPreviewGeneration : MonoBehaviour {
         {
             for (int i = 0; i < grid.Length; i++)
             {
-                var triangle = Create(position, angle, grid[i]).transform.GetChild(0).gameObject;
+                Create(position, angle, grid[i]);
             }
             angle = ReverseAngle(angle);
         }
@@ -107,7 +107,7 @@ public class GridPreviewGeneration : MonoBehaviour {
             //Белый отступ
             for (int i = 0; i < grid.Length; i++)
             {
-                var triangle = Create(position, angle, grid[i]).transform.GetChild(0).gameObject;
+                Create(position, angle, grid[i]);
             }
 
             //Треугольники с цветами
@@ -126,7 +126,7 @@ public class GridPreviewGeneration : MonoBehaviour {
             //Белый отступ
             for (int i = 0; i < grid.Length; i++)
             {
-                var triangle = Create(position, angle, grid[i]).transform.GetChild(0).gameObject;
+                Create(position, angle, grid[i]);
             }
 
             //Проверки для того, чтобы белая полоска слева внизу отображалась корректно
@@ -147,7 +147,7 @@ public class GridPreviewGeneration : MonoBehaviour {
         {
             for (int i = 0; i < grid.Length; i++)
             {
-                var triangle = Create(position, angle, grid[i]).transform.GetChild(0).gameObject;
+                Create(position, angle, grid[i]);
             }
             angle = ReverseAngle(angle);
         }
@@ -159,7 +159,7 @@ public class GridPreviewGeneration : MonoBehaviour {
     /// </summary>
     GameObject Create(Vector3 position, Vector3 angle, Transform parent)
     {
-        var obj = Instantiate(trianglePrefab) as GameObject;
+        var obj = Instantiate(trianglePrefab);
         obj.name = "Triangle_" + indexName;
         indexName++;
         obj.transform.SetParent(parent);

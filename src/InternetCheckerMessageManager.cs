@@ -33,11 +33,7 @@ public class InternetCheckerMessageManager : MonoBehaviour
 
     public void CloseMessage ()
     {
-        bool active = false;
-        if(isShowMessage)
-        {
-            active = true;
-        }
+        bool active = isShowMessage;
         messageObj.SetActive (false);
         isShowMessage = false;
         EscapeMain.Instance.IsActiveEscape = active;

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using UnityEngine.Events;
-using AMConfigsParser;
 
 public class StartSceneManager : MonoBehaviour
 {
@@ -43,7 +42,6 @@ public class StartSceneManager : MonoBehaviour
     void Start()
     {
         Init();
-        var ambuildParams = AMParseJsonConfig.GetAMBuildParams();
 
         // With ads disabled, or in test mode, the countdown and interstitial are skipped and the
         // next scene opens at once.
@@ -115,7 +113,7 @@ public class StartSceneManager : MonoBehaviour
 
     IEnumerator Loader()
     {
-        yield return new WaitForSecondsRealtime(deltaTime); ;
+        yield return new WaitForSecondsRealtime(deltaTime);
         for (int i = totalTime; i > 0; i--)
         {
             yield return StartCoroutine(WaitForRealSeconds(deltaTime));

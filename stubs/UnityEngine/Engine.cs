@@ -1,6 +1,6 @@
 // Stand-in for Unity's player loop: not the engine, just enough for the game's scripts to run. It
 // keeps the objects of the loaded scene, sends the MonoBehaviour messages, runs coroutines, frames,
-// deferred destroys and scene loads, as engine.md describes.
+// deferred destroys and scene loads.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Stand-in for Unity's rendering, physics and animation types: not the engine, just enough for the
-// game's scripts to run. Nothing here draws: components keep their state, as engine.md describes.
+// game's scripts to run. Nothing here draws: components keep their state.
 using System;
 using System.Collections.Generic;
 using System.IO;
