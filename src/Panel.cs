@@ -14,7 +14,7 @@ public class Panel : MonoBehaviour {
 		get { return isActive; }
 	}
 	public bool isActivateAtStart;
-	public bool IsActiveteAtStart {
+	public bool IsActivateAtStart {
 		get { return isActivateAtStart; }
 	}
 	
